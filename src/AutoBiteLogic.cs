@@ -44,9 +44,10 @@ public class AutoBiteLogic : MonoBehaviour
                }
             GetComponentInParent<SharkLogic>().BiteAttackButtonPressed() ;
             GetComponentInParent<SharkLogic>().BloodEffect();
-            // Only one fish is carried at a time. Until DestroyFish clears the flag two seconds
-            // later, further bites still play the attack and blood but count no kill.
-            if (!functionCalled)
+            // The bite above has already taken the fish when it was in range (fishToKill is then
+            // cleared). Otherwise only one fish is carried at a time: until DestroyFish clears the
+            // flag two seconds later, further bites still play the attack and blood but count no kill.
+            if (!functionCalled && fishToKill)
             {
                 ChangeParent(other.transform.parent.transform.gameObject);
                 functionCalled = true;

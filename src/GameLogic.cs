@@ -311,9 +311,8 @@ public class GameLogic : MonoBehaviour
 				humansKilled --;
 			}
 
-			// Shows totalKills plus humansKilled over 5, so humans are counted twice in this
-			// figure.
-			GetComponent<MainGameUIManager> ().scoreCounter.text = (totalKills + humansKilled) + "/5";
+			// Shows the total, of which at most 3 may be other than humans, over 5.
+			GetComponent<MainGameUIManager> ().scoreCounter.text = Mathf.Min (totalKills, 3 + humansKilled) + "/5";
 		} 
 		else if (level == 7) {
 
@@ -326,12 +325,12 @@ public class GameLogic : MonoBehaviour
 				nemosKilled --;
 			}
 
-			if (turtlesKilled > 8) {
+			if (turtlesKilled > 7) {
 
 				turtlesKilled --;
 			}
 
-			// Caps are 4 nemos and 8 turtles; e.g. 4 + 7 shows 11/11.
+			// Caps are 4 nemos and 7 turtles; e.g. 4 + 7 shows 11/11.
 			GetComponent<MainGameUIManager> ().scoreCounter.text = (nemosKilled + turtlesKilled) + "/11";
 		}
 		else if (level == 9) {
