@@ -31,6 +31,12 @@ public abstract class GameTest {
 
 	protected static void Wait(double seconds) { Run("wait " + seconds.ToString(CultureInfo.InvariantCulture)); }
 
+	// Frames go by until the condition holds, for a minute of game time at most.
+	protected static void WaitUntil(Func<bool> done) {
+		for (int i = 0; i < 1800 && !done(); i++)
+			Wait(1 / 30.0);
+	}
+
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
 
 	protected static bool Shown(string name) { return Find(name); }

@@ -144,8 +144,7 @@ public class JobTests : GameTest {
 		Wait(3);
 		Run("steer 0 1");
 		Transform mouth = Find("EatingTransform").transform;
-		while (TextOf("ScoreCounter") == "0/3")
-			Wait(1 / 30.0);
+		WaitUntil(() => TextOf("ScoreCounter") != "0/3");
 		Run("steer 0 0");
 		GameObject held = Assert.Single(mouth.children).gameObject;
 		Assert.Equal("1/3", TextOf("ScoreCounter"));
@@ -189,8 +188,7 @@ public class JobTests : GameTest {
 	public void ALevelWonUnlocksTheNextAndItsScreenLeadsOn() {
 		StartLevel(1);
 		Run("click ScriptManager InstructionsPlayButtonPressed", "steer 0 1");
-		while (Engine.scene == 2)
-			Wait(0.5);
+		WaitUntil(() => Engine.scene != 2);
 		Assert.Equal(3, Engine.scene);
 		Assert.Equal(0, PlayerPrefs.GetInt("level2Locked"));
 		Assert.Equal("[audio] MusicManager resumes music", LastLine("music"));

@@ -4,7 +4,8 @@ using UnityEngine;
 using Xunit;
 
 public class RuleTests : GameTest {
-	// Catches as "Kind*count"; all but the last leave the goal one short, the last meets it.
+	// Catches as "Kind*count", some past their cap: all but the last leave the goal one short, and
+	// the last meets it.
 	[Theory]
 	[InlineData(1, "Ray Tuna Human", 3)]
 	[InlineData(2, "Tuna*3", 3)]
@@ -15,9 +16,9 @@ public class RuleTests : GameTest {
 	[InlineData(7, "Nemo*10", 10)]
 	[InlineData(8, "Turtle*8 Nemo*4", 11)]
 	[InlineData(9, "Globefish*12", 12)]
-	[InlineData(10, "Jellyfish*5 Turtle*2 Human*2", 9)]
-	[InlineData(11, "Turtle*3 Jellyfish*3 Globefish*3 Tuna*2", 11)]
-	[InlineData(12, "Turtle*3 Tuna*3 Globefish*3 Jellyfish*3 Nemo*3 Human*3 Ray*3", 21)]
+	[InlineData(10, "Jellyfish*6 Turtle*2 Human*2", 9)]
+	[InlineData(11, "Turtle*4 Jellyfish*3 Globefish*3 Tuna*2", 11)]
+	[InlineData(12, "Turtle*4 Tuna*3 Globefish*3 Jellyfish*3 Nemo*3 Human*3 Ray*3", 21)]
 	public void ACounterIsFullExactlyWhenTheLevelsGoalIsMet(int level, string catches, int goal) {
 		PlayerPrefs.SetInt("levelSelected", level);
 		Enter(2);
@@ -57,8 +58,7 @@ public class RuleTests : GameTest {
 		Run("click Shark SnapAttackButtonPressed");
 		Assert.Equal(0, Count("BloodSplatter(Clone)"));
 		Run("steer 0 1");
-		while (!mouth.bitingRange)
-			Wait(1 / 30.0);
+		WaitUntil(() => mouth.bitingRange);
 		Run("steer 0 0", "click Shark SnapAttackButtonPressed");
 		Assert.Equal("1/3", TextOf("ScoreCounter"));
 		Assert.Single(mouth.transform.children);
