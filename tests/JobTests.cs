@@ -142,6 +142,7 @@ public class JobTests : GameTest {
 		Assert.Contains("PA_SharkBiteClip", Log);
 		Assert.DoesNotContain("Change", Log);
 		Wait(3);
+		int steered = Log.Length;
 		Run("steer 0 1");
 		Transform mouth = Find("EatingTransform").transform;
 		WaitUntil(() => TextOf("ScoreCounter") != "0/3");
@@ -149,6 +150,7 @@ public class JobTests : GameTest {
 		GameObject held = Assert.Single(mouth.children).gameObject;
 		Assert.Equal("1/3", TextOf("ScoreCounter"));
 		Assert.Equal(6, Count(held.name));
+		Assert.Contains("PA_SharkBiteClip", Log.Substring(steered));
 		Assert.Contains("[audio] ScriptManager plays eating1", Log);
 		Assert.True(Count("BloodSplatter(Clone)") > 0);
 		Wait(2.1);

@@ -64,5 +64,8 @@ public class RuleTests : GameTest {
 		Assert.Single(mouth.transform.children);
 		Assert.Contains("PA_SharkSnapClip", Log);
 		Assert.Equal(1, Count("BloodSplatter(Clone)"));
+		Run("steer 0 -1");
+		Wait(1);
+		Assert.Equal(2, Count("BloodSplatter(Clone)"));
 	}
 }
