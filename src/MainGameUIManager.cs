@@ -26,8 +26,7 @@ public class MainGameUIManager : MonoBehaviour {
 		// Reads the time limit from a per-level key such as "level3Time"; if the key is absent the
 		// limit is 0.
 		timer = PlayerPrefs.GetFloat ("level" + PlayerPrefs.GetInt("levelSelected") + "Time");
-		// Abs keeps the display non-negative; once the timer goes below zero, Floor rounds it down
-		// and the display counts back up.
+		// Abs keeps the display non-negative; once the timer goes below zero, Floor rounds it down.
 		string minutes = Mathf.Abs(Mathf.Floor(timer / 60)).ToString ("00");
 		string seconds = Mathf.Abs(Mathf.Floor(timer % 60)).ToString ("00");
 		string time_string = minutes + ":" + seconds;
@@ -52,10 +51,10 @@ public class MainGameUIManager : MonoBehaviour {
 			string time_string = minutes + ":" + seconds;
 			text_timer.text = time_string;
 
-			// Stays true after reaching zero, so a LoseGame coroutine is started every frame until
-			// scene 4 loads.
+			// The countdown stops at zero, so LoseGame is started once.
 			if (timer <= 0) {
 
+				timerStarted = false;
 				StartCoroutine(this.GetComponent<GameLogic> ().LoseGame ());
 			}
 

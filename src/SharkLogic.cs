@@ -123,6 +123,6 @@ public class SharkLogic : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (1f);
 		// The second burst uses a fixed rotation rather than following the mouth's orientation.
-		Instantiate (bloodSplatter, eatingTransform.transform.position, new Quaternion (0, 0, 90, 0));
+		Instantiate (bloodSplatter, eatingTransform.transform.position, Quaternion.Euler (0, 0, 90));
 	}
 }

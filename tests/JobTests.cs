@@ -104,8 +104,12 @@ public class JobTests : GameTest {
 		Assert.False(Shown("InstructionsScreen"));
 		Wait(0.5);
 		Assert.Equal("04:09", TextOf("Timer"));
-		Wait(252);
+		Wait(251);
+		// The countdown has stopped at its end, so the lose sequence is started once.
+		string end = TextOf("Timer");
+		Wait(1);
 		Assert.Equal(2, Engine.scene);
+		Assert.Equal(end, TextOf("Timer"));
 		Wait(1);
 		Assert.Equal(4, Engine.scene);
 	}
