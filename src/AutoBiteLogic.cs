@@ -143,9 +143,9 @@ public class AutoBiteLogic : MonoBehaviour
             // The scream is put in briefly and the click clip is restored afterwards, so later UI
             // clicks sound normal. The Range upper bound is exclusive, so every scream can be
             // picked.
-            GameObject.Find("SoundManager").GetComponent<SoundManager>().soundToPlay = (AudioClip)GameObject.Find("ScriptManager").GetComponent<MainGameUIManager>().screams[UnityEngine.Random.Range(0, GameObject.Find("ScriptManager").GetComponent<MainGameUIManager>().screams.Length)];
+            GameObject.Find("SoundManager").GetComponent<SoundManager>().soundToPlay = GameObject.Find("ScriptManager").GetComponent<MainGameUIManager>().screams[UnityEngine.Random.Range(0, GameObject.Find("ScriptManager").GetComponent<MainGameUIManager>().screams.Length)];
             GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound() ;
-            GameObject.Find("SoundManager").GetComponent<SoundManager>().soundToPlay = (AudioClip)GameObject.Find("ScriptManager").GetComponent<MainGameUIManager>().clickSound;
+            GameObject.Find("SoundManager").GetComponent<SoundManager>().soundToPlay = GameObject.Find("ScriptManager").GetComponent<MainGameUIManager>().clickSound;
         }
 
 
